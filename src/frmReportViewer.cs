@@ -502,7 +502,7 @@ namespace PellaZo.ReportViewer
 				// separated by a dash.
 				this.Text = this.CurrentStrings[1] + "-" +  myDocument.Title;
 				if(bolAlert)
-					MessageBox.Show(this,this.CurrentStrings[2]  + myDocument.FileName,"系统提示");
+					MessageBox.Show(this,this.CurrentStrings[2]  + myDocument.FileName,this.CurrentStrings[7]);
 			}
 			else
 			{
@@ -510,7 +510,7 @@ namespace PellaZo.ReportViewer
 				myDocument = null;
 				this.Text = this.CurrentStrings[1];
 				if(bolAlert)
-					MessageBox.Show(this,this.CurrentStrings[3],"系统提示");
+					MessageBox.Show(this,this.CurrentStrings[3],this.CurrentStrings[7]);
 			}
 		}
 
@@ -645,7 +645,11 @@ namespace PellaZo.ReportViewer
 				&& uri.Scheme != Uri.UriSchemeHttps
 				&& uri.Scheme != Uri.UriSchemeMailto)
 				return;
-			System.Diagnostics.Process.Start(uri.AbsoluteUri);
+			// Mono's Process.Start doesn't hand a link to the desktop, so xdg-open is named there.
+			if(Environment.OSVersion.Platform == PlatformID.Unix)
+				System.Diagnostics.Process.Start("xdg-open", uri.AbsoluteUri);
+			else
+				System.Diagnostics.Process.Start(uri.AbsoluteUri);
 		}
 
 		#endregion
