@@ -187,8 +187,6 @@ namespace XDesigner.Report
 				return;
 			using(System.Drawing.Printing.PrintDocument doc = new System.Drawing.Printing.PrintDocument())
 			{
-				if(this.myDocument != null)
-					doc.DocumentName = this.myDocument.Title;
 				doc.PrintPage += new PrintPageEventHandler(this.doc_PrintPage);
 				if(prompt)
 				{
