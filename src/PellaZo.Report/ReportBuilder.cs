@@ -23,12 +23,11 @@ namespace PellaZo.Report
         }
 
         /// <summary>
-        /// Sets a variable; it wins over the value that the template gives it.
+        /// Sets a variable; Load gives it this value over the template's own.
         /// </summary>
         public void SetVariable(String name, String value)
         {
             myVariables[name] = value;
-            myDocument.ReportVaraibles[name] = value;
         }
 
         public Boolean Load(String fileName)

@@ -48,19 +48,21 @@ namespace XDesigner.Report
 		/// </summary>
 		public List<ReportPage> BuildPages()
 		{
-			List<Dictionary<string,object>> rows = new List<Dictionary<string,object>>();
-			if(this.NeedConnection)
-				rows = this.ReadRows();
+			List<Dictionary<string,object>> rows = this.NeedConnection ? this.ReadRows() : new List<Dictionary<string,object>>();
+			ReportPage page = new ReportPage();
 			List<ReportPage> pages = new List<ReportPage>();
-			pages.Add(new ReportPage());
+			pages.Add(page);
 			foreach(XTextLine line in this.Lines)
 			{
-				int count = line is XRowLine ? rows.Count : 1;
-				for(int i = 0 ; i < count ; i++)
+				bool isRow = line is XRowLine;
+				for(int i = 0 ; i < (isRow ? rows.Count : 1) ; i++)
 				{
-					if(pages[pages.Count - 1].Lines.Count == ReportPage.LinesPerPage)
-						pages.Add(new ReportPage());
-					pages[pages.Count - 1].Lines.Add(line.Copy(this.FillText(line.Text, line is XRowLine ? rows[i] : null)));
+					if(page.Lines.Count == ReportPage.LinesPerPage)
+					{
+						page = new ReportPage();
+						pages.Add(page);
+					}
+					page.Lines.Add(line.Copy(this.FillText(line.Text, isRow ? rows[i] : null)));
 				}
 			}
 			return pages;

@@ -110,6 +110,12 @@ namespace XDesigner.Report
 				this.PageIndex = this.myPages.Count - 1;
 		}
 
+		/// <summary>The page shown, or null when PageIndex names no page</summary>
+		private ReportPage CurrentPage
+		{
+			get{return this.intPageIndex >= 0 && this.intPageIndex < this.myPages.Count ? this.myPages[this.intPageIndex] : null;}
+		}
+
 		/// <summary>The sheet's top left corner, following the scroll bars</summary>
 		private Point SheetLocation
 		{
@@ -119,12 +125,12 @@ namespace XDesigner.Report
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			if(this.intPageIndex < 0 || this.intPageIndex >= this.myPages.Count)
+			if(this.CurrentPage == null)
 				return;
 			Point sheet = this.SheetLocation;
 			e.Graphics.FillRectangle(Brushes.White, sheet.X, sheet.Y, ReportPage.PageWidth, ReportPage.PageHeight);
 			e.Graphics.DrawRectangle(Pens.Black, sheet.X, sheet.Y, ReportPage.PageWidth, ReportPage.PageHeight);
-			this.myPages[this.intPageIndex].Draw(e.Graphics, sheet.X, sheet.Y, 0);
+			this.CurrentPage.Draw(e.Graphics, sheet.X, sheet.Y, 0);
 			if(this.intPageIndex == this.intJumpPage)
 			{
 				using(Pen pen = new Pen(Color.Red, 2))
@@ -142,7 +148,7 @@ namespace XDesigner.Report
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			base.OnMouseClick(e);
-			if(this.intPageIndex < 0 || this.intPageIndex >= this.myPages.Count)
+			if(this.CurrentPage == null)
 				return;
 			float y = e.Y - this.SheetLocation.Y;
 			if(this.bolEnableJumpPrint)
@@ -155,7 +161,7 @@ namespace XDesigner.Report
 			}
 			else
 			{
-				XLinkLine line = this.myPages[this.intPageIndex].LineAt(y) as XLinkLine;
+				XLinkLine line = this.CurrentPage.LineAt(y) as XLinkLine;
 				if(line != null && this.LinkClick != null)
 					this.LinkClick(line.Link, EventArgs.Empty);
 			}
