@@ -80,9 +80,11 @@ namespace ReportViewer.Tests
             for (int i = 0; i < 120; i++, Thread.Sleep(500))
                 foreach (String pdf in Directory.GetFiles(dir, "*.pdf"))
                 {
+                    if (before.Contains(pdf))
+                        continue;
                     long size = new FileInfo(pdf).Length;
                     Thread.Sleep(500);
-                    if (before.Contains(pdf) || size == 0 || size != new FileInfo(pdf).Length)
+                    if (size == 0 || size != new FileInfo(pdf).Length)
                         continue;
                     String[] pages = Run("pdftotext", "-layout \"" + pdf + "\" -").Split('\f');
                     return pages.Take(pages.Length - 1).ToArray();
